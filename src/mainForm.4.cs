@@ -24,7 +24,7 @@ namespace AppcGui_new_
             // The service is looked up as "appcsrv" here; Windows service names are not
             // case-sensitive, so the tray handlers reach the same service as "AppcSrv".
             ServiceController AppcSvc = new ServiceController("appcsrv");
-            RegistryKey appcKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Zenrirex\AppSamvid\",true);
+            RegistryKey appcKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Hyderabad\AppSamvid\",true);
 
             SetConnection();
             sql_con.Open();
@@ -333,7 +333,7 @@ namespace AppcGui_new_
         // Restore the main window from the tray
         private void restoreToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RegistryKey appc_key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Zenrirex\AppSamvid\", true);
+            RegistryKey appc_key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Hyderabad\AppSamvid\", true);
             admPassword frm_admPwd = new admPassword("Secondary");
             frm_admPwd.ShowDialog();
             try
@@ -353,7 +353,7 @@ namespace AppcGui_new_
         // Exit the application
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            RegistryKey appc_key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Zenrirex\AppSamvid\", true);
+            RegistryKey appc_key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Hyderabad\AppSamvid\", true);
 
             admPassword frm_admPwd = new admPassword("Secondary");
             frm_admPwd.ShowDialog();
@@ -377,7 +377,7 @@ namespace AppcGui_new_
         private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
         {
             ServiceController AppcSvc = new ServiceController("appcsrv");
-            RegistryKey appcKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Zenrirex\AppSamvid\", true);
+            RegistryKey appcKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Hyderabad\AppSamvid\", true);
 
             // The tray status is read fresh from the registry and service each time the menu
             // opens, so it follows changes made outside this window.
@@ -436,7 +436,7 @@ namespace AppcGui_new_
 
         private void as_notifyIcon_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            RegistryKey appc_key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Zenrirex\AppSamvid\", true);
+            RegistryKey appc_key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Hyderabad\AppSamvid\", true);
 
             admPassword frm_admPwd = new admPassword("Secondary");
             frm_admPwd.ShowDialog();
@@ -715,7 +715,7 @@ namespace AppcGui_new_
                     MessageBox.Show("Either Initial System Scan or Folder Scan is running,please try again after the completion of scan", "AppSamvid", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
                 }
-                RegistryKey getMode = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Zenrirex\AppSamvid\", true);
+                RegistryKey getMode = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"software\SELLAZA Hyderabad\AppSamvid\", true);
                 // The mode value must exist and be a DWORD, or the cast throws before any control
                 // changes.
                 int theMode = (int)getMode.GetValue("AppcUpdateMode");

@@ -16,14 +16,9 @@ namespace AppcGui_new_
 {
 	public partial class mainForm : System.Windows.Forms.Form
 	{
-        private System.Windows.Forms.ColumnHeader Hash;
-		private string ScanList;
 		[System.Runtime.InteropServices.DllImport("awlScanner.dll")]
 		public static extern int scan([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPWStr)] string str);
 
-		public static SQLiteConnection sql_con;
-		public static SQLiteCommand sql_cmd;
-		public static SQLiteDataReader sqlite_datareader;
 
         private System.Windows.Forms.NotifyIcon as_notifyIcon;
         private System.Windows.Forms.RadioButton rB_updateE;

@@ -5,7 +5,6 @@ using System.IO;
 using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
-using AppSamvid.Properties;
 
 namespace AppcGui_new_
 {
