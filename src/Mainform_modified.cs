@@ -56,7 +56,7 @@ namespace AppcGui_new_
 						comboBox_scan.Enabled=false;
 						dbOpr=true;
 						appOpr=1;
-						string sc = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System)).Replace(@"\","");
+						string sc = SystemDriveRoot.Replace(@"\","");
 						scan_ret = scan(sc);
 						waitEvent.Set();
 					  
@@ -400,7 +400,7 @@ namespace AppcGui_new_
 			{
 				bool t = false;
 				DataTable dt = new DataTable () ;
-				string syst = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System));
+				string syst = SystemDriveRoot;
 				string query = "SELECT * FROM ScanList where Path LIKE '"+syst+"%'";
 				scanListView.Items.Clear();
 				groupBox6.Enabled = true;
@@ -428,7 +428,7 @@ namespace AppcGui_new_
 
 			else
 			{
-				string syst = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System));
+				string syst = SystemDriveRoot;
 				string query = "SELECT * FROM ScanList where Path NOT LIKE '"+syst+"%'";
 				bool t = false;
 				DataTable dt = new DataTable () ;

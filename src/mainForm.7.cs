@@ -32,6 +32,15 @@ namespace AppcGui_new_
         [System.Runtime.InteropServices.DllImport("sfc.dll")]
         private static extern bool SfcIsFileProtected(IntPtr RpcHandle, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPWStr)] string ProtFileName);
 
+        /// <summary>
+        /// The system drive's root: that of the system folder on Windows, the file-system root under
+        /// Mono on Linux, where the system folder is "".
+        /// </summary>
+        private static string SystemDriveRoot
+        {
+            get { return Environment.OSVersion.Platform == PlatformID.Unix ? "/" : Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System)); }
+        }
+
         public mainForm()
         {
             InitializeComponent();

@@ -137,7 +137,7 @@ namespace AppcGui_new_
 		// Token: 0x06000041 RID: 65 RVA: 0x00005C64 File Offset: 0x00003E64
 		private void button1_Click(object sender, EventArgs e)
 		{
-			string systemDrive = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System));
+			string systemDrive = SystemDriveRoot;
 			bool IsMalicious = false;
 			bool IsSuccess = false;
 			string appname = null;
@@ -285,6 +285,7 @@ namespace AppcGui_new_
 		// Token: 0x06000055 RID: 85 RVA: 0x00006962 File Offset: 0x00004B62
 		private void rB_InitScan_CheckedChanged(object sender, EventArgs e)
 		{
+			this.bt_scanStart.Enabled = this.rB_InitScan.Checked;
 		}
 
 		// Token: 0x06000056 RID: 86 RVA: 0x00006962 File Offset: 0x00004B62
