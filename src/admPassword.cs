@@ -38,9 +38,10 @@ namespace AppcGui_new_
         {
             if (DialogResult != DialogResult.OK)
             {
+                // The key is left open: under Mono, closing it would hide the value from the key the
+                // caller opened before the prompt.
                 RegistryKey appcKey = Registry.LocalMachine.OpenSubKey("software\\SELLAZA Hyderabad\\AppSamvid\\", true);
                 appcKey.SetValue("AppCancel", 1, RegistryValueKind.DWord);
-                appcKey.Close();
             }
         }
 
