@@ -62,6 +62,7 @@ namespace AppcGui_new_
         private void appctabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
             editVisible = appctabControl.SelectedTab == Edit;
+            scanListView.ListViewItemSorter = lvwColumnSorter;
             Refresh_LinkClicked(sender, null);
         }
 
