@@ -21,6 +21,8 @@ namespace AppcGui_new_
         private Microsoft.Win32.RegistryKey Jre = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("software\\JavaSoft\\Java Runtime Environment\\");
         private Microsoft.Win32.RegistryKey AppcKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("software\\SELLAZA Hyderabad\\AppSamvid\\");
         private string AppcBinDir, DBDir, ScanList;
+        // "\bin\" with the platform's separator, as Directory.GetFiles joins the paths it returns.
+        private static readonly string bin = System.IO.Path.DirectorySeparatorChar + "bin" + System.IO.Path.DirectorySeparatorChar;
 
         /// <summary>
         /// Reads the install and database folders from the application's registry key; DBDir is
@@ -51,7 +53,7 @@ namespace AppcGui_new_
                     // so the success message appears even when every launcher is already recorded.
                     flag = true;
                     // strJdk names a version subkey under the JDK key; its JavaHome value is the
-                    // install root, with no trailing backslash, which the path checks below rely
+                    // install root, with no trailing separator, which the path checks below rely
                     // on.
                     keyVal = (string)this.Jdk.OpenSubKey(strJdk).GetValue("JavaHome");
                     foreach (string path in System.IO.Directory.GetFiles(keyVal, "*.exe", System.IO.SearchOption.AllDirectories))
@@ -59,7 +61,7 @@ namespace AppcGui_new_
                         // Only the three launchers directly under bin are fingerprinted; every
                         // other executable in the home tree is skipped, and the comparison is
                         // case-sensitive.
-                        if (path == (keyVal + @"\bin\java.exe") || path.ToString() == (keyVal + @"\bin\javaw.exe") || path.ToString() == (keyVal + @"\bin\javaws.exe"))
+                        if (path == (keyVal + bin + "java.exe") || path.ToString() == (keyVal + bin + "javaw.exe") || path.ToString() == (keyVal + bin + "javaws.exe"))
                         {
                             // The file is opened only to read its bytes for the digest, and it is
                             // closed before the database is queried.
@@ -140,7 +142,7 @@ namespace AppcGui_new_
                     keyValjre = (string)this.Jre.OpenSubKey(strJre).GetValue("JavaHome");
                     foreach (string path in System.IO.Directory.GetFiles(keyValjre, "*.exe", System.IO.SearchOption.AllDirectories))
                     {
-                        if (path == (keyValjre + @"\bin\java.exe") || path.ToString() == (keyValjre + @"\bin\javaw.exe") || path.ToString() == (keyValjre + @"\bin\javaws.exe"))
+                        if (path == (keyValjre + bin + "java.exe") || path.ToString() == (keyValjre + bin + "javaw.exe") || path.ToString() == (keyValjre + bin + "javaws.exe"))
                         {
                             System.IO.FileStream inputStream = new System.IO.FileStream(path, System.IO.FileMode.Open);
                             byte[] buffer = new MD5CryptoServiceProvider().ComputeHash(inputStream);
