@@ -6,7 +6,8 @@ namespace AppcGui_new_
 {
     /// <summary>
     /// Orders list view rows by the text of one column, read as numbers or as text without regard
-    /// to case. SortOrder.None leaves every pair equal.
+    /// to case. SortOrder.None keeps the rows in the order they stand, which a sort that is not
+    /// stable (Mono's) would otherwise shuffle.
     /// </summary>
     public class ListViewColumnSorter : IComparer
     {
@@ -21,7 +22,7 @@ namespace AppcGui_new_
         public int Compare(object x, object y)
         {
             if (Order == SortOrder.None)
-                return 0;
+                return ((ListViewItem)x).Index.CompareTo(((ListViewItem)y).Index);
             string textX = ((ListViewItem)x).SubItems[SortColumn].Text;
             string textY = ((ListViewItem)y).SubItems[SortColumn].Text;
             int result;

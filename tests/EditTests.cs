@@ -135,19 +135,20 @@ namespace AppcGui.Tests
         [Fact]
         public void ColumnClicksSortAndReverseAfterTheLogsTab()
         {
+            Sql(db + "appc.db", string.Concat(Enumerable.Range(0, 30).Select(i => "INSERT INTO ScanList (Path,Hash) VALUES ('E:\\" + (char)('z' - i) + ".exe','n" + i + "');")));
             Get<TabControl>(form, "appctabControl").SelectedIndex = 3;
             Get<TabControl>(form, "appctabControl").SelectedIndex = 1;
             View("radioButton12");
+            Assert.Equal(Enumerable.Range(1, 32).Select(i => i.ToString()), Column(0));
             Raise(list, "OnColumnClick", new ColumnClickEventArgs(1));
-            Assert.Equal(new[] { "D:\\Tools\\b.jar", "D:\\Tools\\setup.exe" }, Column(1));
+            Assert.Equal(Column(1).OrderBy(p => p, System.StringComparer.CurrentCultureIgnoreCase), Column(1));
+            Assert.Equal("D:\\Tools\\b.jar", Column(1)[0]);
             Raise(list, "OnColumnClick", new ColumnClickEventArgs(1));
-            Assert.Equal(new[] { "D:\\Tools\\setup.exe", "D:\\Tools\\b.jar" }, Column(1));
-            Sql(db + "appc.db", string.Concat(Enumerable.Range(0, 10).Select(i => "INSERT INTO ScanList (Path,Hash) VALUES ('E:\\" + i + ".exe','n" + i + "');")));
-            View("radioButton12");
+            Assert.Equal("E:\\z.exe", Column(1)[0]);
             Raise(list, "OnColumnClick", new ColumnClickEventArgs(0));
-            Assert.Equal(Enumerable.Range(1, 12).Select(i => i.ToString()), Column(0));
+            Assert.Equal(Enumerable.Range(1, 32).Select(i => i.ToString()), Column(0));
             Raise(list, "OnColumnClick", new ColumnClickEventArgs(0));
-            Assert.Equal(Enumerable.Range(1, 12).Reverse().Select(i => i.ToString()), Column(0));
+            Assert.Equal(Enumerable.Range(1, 32).Reverse().Select(i => i.ToString()), Column(0));
             form.Dispose();
         }
 
