@@ -120,7 +120,7 @@ namespace AppcGui.Tests
             Assert.Equal(new[] { "No Option Selected,Please Select an Option" }, Answering(() => Get<Button>(form, "cm_savebutton").PerformClick()));
             Get<RadioButton>(form, "cm_EnableRB").Checked = true;
             Get<Button>(form, "cm_savebutton").PerformClick();
-            string bin = AppDomain().TrimEnd('/') + "/";
+            string bin = System.AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
             foreach (string name in classes)
             {
                 RegistryKey shell = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Classes\\" + name + "\\shell\\AppSamvid_CM");
@@ -131,11 +131,6 @@ namespace AppcGui.Tests
             Get<Button>(form, "cm_savebutton").PerformClick();
             Assert.All(classes, name => Assert.Null(Registry.LocalMachine.OpenSubKey("SOFTWARE\\Classes\\" + name + "\\shell\\AppSamvid_CM")));
             form.Dispose();
-        }
-
-        private static string AppDomain()
-        {
-            return System.AppDomain.CurrentDomain.BaseDirectory;
         }
     }
 }
