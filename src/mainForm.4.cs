@@ -422,7 +422,7 @@ namespace AppcGui_new_
         {
             try
             {
-                Process.Start(helpDoc);
+                OpenHelpDoc();
             }
             catch (Win32Exception ex)
             {
@@ -607,7 +607,7 @@ namespace AppcGui_new_
             //Open the User Guide
             try
             {
-                Process.Start(helpDoc);
+                OpenHelpDoc();
             }
             catch (Win32Exception ex)
             {

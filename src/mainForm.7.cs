@@ -1,5 +1,6 @@
 using System;
 using System.Data.SQLite;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -39,6 +40,14 @@ namespace AppcGui_new_
         private static string SystemDriveRoot
         {
             get { return Environment.OSVersion.Platform == PlatformID.Unix ? "/" : Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System)); }
+        }
+
+        private void OpenHelpDoc()
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + helpDoc + "\"");
+            else
+                Process.Start(helpDoc);
         }
 
         public mainForm()

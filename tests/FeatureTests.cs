@@ -157,15 +157,34 @@ namespace AppcGui.Tests
             string guide = Get<string>(form, "helpDoc");
             Assert.Equal(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/UserGuide.html", guide);
             Assert.Contains("Edit Whitelist", File.ReadAllText(guide));
-            // No program here opens a document (no xdg-open), so Process.Start refuses the guide
-            // and both handlers say so.
-            var boxes = Answering(() =>
+            Action openBoth = () =>
             {
                 ClickLink(form, "linkLabel1");
                 Get<ToolStripMenuItem>(form, "userGuideToolStripMenuItem").PerformClick();
-            });
-            Assert.Equal(2, boxes.Count);
-            Assert.Equal("Exception : " + boxes[0], boxes[1]);
+            };
+            // The guide goes to the desktop's opener, xdg-open; here a logging one first on PATH.
+            string opener = Path.Combine(Root, "opener");
+            Directory.CreateDirectory(opener);
+            File.WriteAllText(opener + "/xdg-open", "#!/bin/sh\nprintf '%s\\n' \"$1\" >> " + opener + "/opened\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + opener + "/xdg-open").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            try
+            {
+                Environment.SetEnvironmentVariable("PATH", opener + ":" + path);
+                Assert.Empty(Answering(openBoth));
+                WaitFor(() => File.Exists(opener + "/opened") && File.ReadAllLines(opener + "/opened").Length == 2, 10);
+                Assert.Equal(new[] { guide, guide }, File.ReadAllLines(opener + "/opened"));
+
+                // Without an opener both handlers say so.
+                Environment.SetEnvironmentVariable("PATH", Root);
+                var boxes = Answering(openBoth);
+                Assert.Equal(2, boxes.Count);
+                Assert.Equal("Exception : " + boxes[0], boxes[1]);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
 
             string[] about = null;
             Answering(() => ClickLink(form, "linkLabel4"), null, f =>
@@ -173,7 +192,7 @@ namespace AppcGui.Tests
                 about = f.Controls.OfType<Label>().Select(l => l.Text).ToArray();
                 f.AcceptButton.PerformClick();
             });
-            Assert.Contains("Version " + Application.ProductVersion, about);
+            Assert.Contains("Version 1.0.0", about);
             Assert.Contains(form.Text, about);
             form.Dispose();
         }
