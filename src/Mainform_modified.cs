@@ -45,17 +45,17 @@ namespace AppcGui_new_
 				
 				try
 				{
+					bt_scanStart.Enabled=false;
+					toolStripProgressBar1.Enabled=true;
+					toolStripProgressBar1.Visible=true;
+					toolStripStatusLabel2.Text = "System is being Scanned for Executable Files, This will take time...";
+					comboBox_scan.Enabled=false;
+					dbOpr=true;
+					appOpr=1;
 					ManualResetEvent waitEvent = new ManualResetEvent(false);
 					Thread t = new Thread(() =>
 					{ 
 
-						bt_scanStart.Enabled=false;
-						toolStripProgressBar1.Enabled=true;
-						toolStripProgressBar1.Visible=true;
-						toolStripStatusLabel2.Text = "System is being Scanned for Executable Files, This will take time...";
-						comboBox_scan.Enabled=false;
-						dbOpr=true;
-						appOpr=1;
 						string sc = SystemDriveRoot.Replace(@"\","");
 						scan_ret = scan(sc);
 						waitEvent.Set();
@@ -65,6 +65,7 @@ namespace AppcGui_new_
 					Thread t1 = new Thread(() =>
 					{ 
 					waitEvent.WaitOne();
+					Invoke((MethodInvoker)delegate {
 					if(scan_ret!=0)
 					{
 						toolStripStatusLabel2.Text="Initial Scan Failed";
@@ -103,6 +104,7 @@ namespace AppcGui_new_
 
 							dbOpr=false;
 							appOpr=0;
+					});
 					});
 					t1.Start();
 				}
@@ -144,14 +146,14 @@ namespace AppcGui_new_
 					{
 						
 						scanPath = tb_scanPath.Text;
+						comboBox_scan.Enabled=false;
+						bt_scanStart.Enabled=false;
+						dbOpr=true;
+						appOpr=1;
 						ManualResetEvent waitEvent = new ManualResetEvent(false);
 						Thread t = new Thread(() =>
 						{ 
 
-							comboBox_scan.Enabled=false;
-							bt_scanStart.Enabled=false;
-							dbOpr=true;
-							appOpr=1;
 							sqlite_con_temp.Open();
 							scanFolder(scanPath,action,ver.Major);
 							waitEvent.Set();
@@ -166,6 +168,7 @@ namespace AppcGui_new_
 							sqlite_cmd_temp.CommandText="vacuum;";
 							sqlite_cmd_temp.ExecuteNonQuery();
 							sqlite_con_temp.Close();
+							Invoke((MethodInvoker)delegate {
 							comboBox_scan.SelectedIndex=-1;
 							comboBox_scan.Enabled=false;
 							queryDesc();
@@ -182,6 +185,7 @@ namespace AppcGui_new_
 							lbl_ScanPathVal.Text="";
 							dbOpr=false;
 							appOpr=0;
+							});
 					  
 						});
 						t1.Start();

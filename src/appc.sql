@@ -3,4 +3,3 @@ CREATE TABLE Updates (Path TEXT);
 CREATE TABLE Java (Path TEXT, Hash TEXT);
 CREATE TABLE analysisList (Hash TEXT, score REAL);
 CREATE TABLE Cache (Path TEXT);
-CREATE TABLE Updaterlist (Path TEXT);

@@ -65,7 +65,7 @@ namespace AppcGui_new_
                         {
                             // The file is opened only to read its bytes for the digest, and it is
                             // closed before the database is queried.
-                            System.IO.FileStream inputStream = new System.IO.FileStream(path, System.IO.FileMode.Open);
+                            System.IO.FileStream inputStream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
                             byte[] buffer = this.md5.ComputeHash(inputStream);
                             inputStream.Close();
                             System.Text.StringBuilder builder = new System.Text.StringBuilder();
@@ -144,7 +144,7 @@ namespace AppcGui_new_
                     {
                         if (path == (keyValjre + bin + "java.exe") || path.ToString() == (keyValjre + bin + "javaw.exe") || path.ToString() == (keyValjre + bin + "javaws.exe"))
                         {
-                            System.IO.FileStream inputStream = new System.IO.FileStream(path, System.IO.FileMode.Open);
+                            System.IO.FileStream inputStream = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
                             byte[] buffer = new MD5CryptoServiceProvider().ComputeHash(inputStream);
                             inputStream.Close();
                             System.Text.StringBuilder builder = new System.Text.StringBuilder();

@@ -90,13 +90,13 @@ namespace AppcGui_new_ {
                             if (controller_appSrv.Status.Equals(System.ServiceProcess.ServiceControllerStatus.Running)) {
 
                                 controller_appSrv.Stop();
-                                controller_appSrv.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped);
+                                controller_appSrv.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, ServiceTimeout);
                             }
                             r_appSrv.OpenSubKey("AppcUpdateMode", Microsoft.Win32.RegistryKeyPermissionCheck.Default, System.Security.AccessControl.RegistryRights.SetValue);
                             r_appSrv.SetValue("AppcUpdateMode", 0x1, Microsoft.Win32.RegistryValueKind.DWord);
                             if (controller_appSrv.Status.Equals(System.ServiceProcess.ServiceControllerStatus.Stopped)) {
                                 controller_appSrv.Start();
-                                controller_appSrv.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running);
+                                controller_appSrv.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, ServiceTimeout);
                             }
                             if ((int)r_appSrv.GetValue("AppcUpdateMode") == 1) {
 
@@ -160,15 +160,13 @@ namespace AppcGui_new_ {
 
                                     UpdateList_no_ofrecords++;
                                 }
+                                sql_cmd = sql_con.CreateCommand();
+                                sql_cmd.CommandText = "DELETE FROM Updates WHERE Path = @path";
+                                sql_cmd.Parameters.AddWithValue("@path", scanpath);
+                                sql_cmd.ExecuteNonQuery();
                             }
                             catch (Exception) {
                             }
-                        }
-
-                        if (UpdateList_no_ofrecords > 0) {
-                            sql_cmd = sql_con.CreateCommand();
-                            sql_cmd.CommandText = "DELETE FROM Updates";
-                            sql_cmd.ExecuteNonQuery();
                         }
 
                         sqlite_datareader.Close();
@@ -181,7 +179,7 @@ namespace AppcGui_new_ {
                                 if (controller_appSrv.Status.Equals(System.ServiceProcess.ServiceControllerStatus.Running)) {
 
                                     controller_appSrv.Stop();
-                                    controller_appSrv.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped);
+                                    controller_appSrv.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, ServiceTimeout);
                                 }
                                 r_appSrv.SetValue("AppcUpdateMode", 0x0, Microsoft.Win32.RegistryValueKind.DWord);
                                 if (((int)r_appSrv.GetValue("AppcUpdateMode") == 0x0) && (controller_appSrv.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)) {
@@ -260,15 +258,13 @@ namespace AppcGui_new_ {
 
                                 UpdateList_no_ofrecords++;
                             }
+                            sql_cmd = sql_con.CreateCommand();
+                            sql_cmd.CommandText = "DELETE FROM Updates WHERE Path = @path";
+                            sql_cmd.Parameters.AddWithValue("@path", scanpath);
+                            sql_cmd.ExecuteNonQuery();
                         }
                         catch (Exception) {
                         }
-                    }
-
-                    if (UpdateList_no_ofrecords > 0) {
-                        sql_cmd = sql_con.CreateCommand();
-                        sql_cmd.CommandText = "DELETE FROM Updates";
-                        sql_cmd.ExecuteNonQuery();
                     }
 
                     sqlite_datareader.Close();
@@ -281,7 +277,7 @@ namespace AppcGui_new_ {
                             if (controller_appSrv.Status.Equals(System.ServiceProcess.ServiceControllerStatus.Running)) {
 
                                 controller_appSrv.Stop();
-                                controller_appSrv.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped);
+                                controller_appSrv.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, ServiceTimeout);
                             }
                             r_appSrv.SetValue("AppcUpdateMode", 0x0, Microsoft.Win32.RegistryValueKind.DWord);
                             if (((int)r_appSrv.GetValue("AppcUpdateMode") == 0x0) && (controller_appSrv.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)) {

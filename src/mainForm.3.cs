@@ -62,6 +62,7 @@ namespace AppcGui_new_
                     }
                     catch (Exception ex)
                     {
+                        MessageBox.Show("Exception : " + ex.Message, "AppSamvid", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
                 toolStripStatusLabel2.Text = "Trusted operation completed";
@@ -103,6 +104,7 @@ namespace AppcGui_new_
                     }
                     catch (Exception ex)
                     {
+                        MessageBox.Show("Exception : " + ex.Message, "AppSamvid", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
                 toolStripStatusLabel2.Text = "Not Trusted operation completed";
@@ -182,9 +184,9 @@ namespace AppcGui_new_
             int i = 0;
             try
             {
-                for (int j = 0; j < scanListView.Columns.Count; j++)
+                for (int k = lastItm; k < scanListView.Items.Count; k++)
                 {
-                    for (int k = lastItm; k < scanListView.Items.Count; k++)
+                    for (int j = 0; j < scanListView.Columns.Count; j++)
                     {
                         try
                         {
@@ -466,7 +468,7 @@ namespace AppcGui_new_
                 {
                     foreach (string file in Directory.GetFiles(sDir))
                     {
-                        toolStripStatusLabel2.Text = "Scanning :";
+                        Invoke((MethodInvoker)delegate { toolStripStatusLabel2.Text = "Scanning :"; });
                         i = file.LastIndexOf(".");
                         if (file.Substring(i + 1).ToLower() == "exe" || file.Substring(i + 1).ToLower() == "jar" || file.Substring(i + 1).ToLower() == "class" || file.Substring(i + 1).ToLower() == "war")                        
                         {
@@ -482,7 +484,7 @@ namespace AppcGui_new_
                                 byte[] dBytes = Md5CSP.ComputeHash(fStream);
                                 fStream.Close();
                                 StringBuilder sBuilder1 = new StringBuilder();
-                                toolStripStatusLabel2.Text = "Scanning :" + file.ToString();
+                                Invoke((MethodInvoker)delegate { toolStripStatusLabel2.Text = "Scanning :" + file.ToString(); });
                                 for (int k = 0; k < dBytes.Length; k++)
                                 {
                                     sBuilder1.Append(dBytes[k].ToString("x2"));
@@ -528,7 +530,7 @@ namespace AppcGui_new_
                 {
                     foreach (string file in Directory.GetFiles(sDir))
                     {
-                        toolStripStatusLabel2.Text = "Scanning :";
+                        Invoke((MethodInvoker)delegate { toolStripStatusLabel2.Text = "Scanning :"; });
                         i = file.LastIndexOf(".");
                         if (file.Substring(i + 1).ToLower() == "exe")
                         {
@@ -544,7 +546,7 @@ namespace AppcGui_new_
                                 byte[] dBytes = Md5CSP.ComputeHash(fStream);
                                 fStream.Close();
                                 StringBuilder sBuilder1 = new StringBuilder();
-                                toolStripStatusLabel2.Text = "Scanning :" + file.ToString();
+                                Invoke((MethodInvoker)delegate { toolStripStatusLabel2.Text = "Scanning :" + file.ToString(); });
                                 for (int p = 0; p < dBytes.Length; p++)
                                 {
                                     sBuilder1.Append(dBytes[p].ToString("x2"));
@@ -654,6 +656,7 @@ namespace AppcGui_new_
                         } while (sql_cmd.ExecuteNonQuery() == 0);
                     }
                 }
+                sqlite_DR_temp.Close();
                 sql_con.Close();
                 sqlite_cmd_temp = sqlite_con_temp.CreateCommand();
                 sqlite_cmd_temp.CommandText = "DELETE FROM ScanList";
@@ -662,6 +665,7 @@ namespace AppcGui_new_
             catch (Exception ex)
             {
                 MessageBox.Show("Exception While UpdateScanList :" + ex.Message);
+                sql_con.Close();
                 return false;
             }
             return true;
@@ -673,7 +677,7 @@ namespace AppcGui_new_
             {
                 ServiceController sc = new ServiceController(serviceName);
                 sc.Start();
-                sc.WaitForStatus(ServiceControllerStatus.Running);
+                sc.WaitForStatus(ServiceControllerStatus.Running, ServiceTimeout);
             }
             catch (System.ServiceProcess.TimeoutException ex1)
             {
@@ -691,9 +695,13 @@ namespace AppcGui_new_
             {
                 ServiceController sc = new ServiceController(serviceName);
                 sc.Stop();
-                sc.WaitForStatus(ServiceControllerStatus.Stopped);
+                sc.WaitForStatus(ServiceControllerStatus.Stopped, ServiceTimeout);
             }
             catch (System.ServiceProcess.TimeoutException ex)
+            {
+                MessageBox.Show("Exception : " + ex.Message, "AppSamvid", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+            catch (Exception ex)
             {
                 MessageBox.Show("Exception : " + ex.Message, "AppSamvid", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }

@@ -137,7 +137,7 @@ namespace AppcGui_new_
         /// Runs cmdStr against the scan database and appends one list-view row per record: index,
         /// path, hash, trusted-update flag, status, timestamp and PE detection. The query must
         /// return Path, Hash, TrustedUpdt, Status, TimeStamp and PEDetect columns, or the read
-        /// throws and is swallowed below.
+        /// throws, IsSuccess is false and the error is shown.
         /// </summary>
         private void Retrieving_Data(out DataTable Data, out bool IsSuccess, string cmdStr)
         {
@@ -231,8 +231,10 @@ namespace AppcGui_new_
                 sql_con.Close();
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                IsSuccess = false;
+                MessageBox.Show("Exception : " + ex.Message + ",Please try again.", "AppSamvid", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 sqlite_datareader.Close();
                 sql_con.Close();
 
@@ -652,8 +654,8 @@ namespace AppcGui_new_
                 string[] rowData = new string[5];
                 int count = 0;
                 // The header names three columns and each line writes three fields. The running
-                // count in rowData[0] is kept out of the file. Fields are joined with bare commas,
-                // so a path holding a comma shifts the columns.
+                // count in rowData[0] is kept out of the file. A field holding a comma, quote or
+                // line break is quoted, so it stays in its column.
                 log_file.WriteLine("Path,Status,Time-Stamp");
                 while (sqlite_DR_log.Read())
                 {
@@ -662,7 +664,7 @@ namespace AppcGui_new_
                     rowData[1] = sqlite_DR_log["appName"].ToString();
                     rowData[2] = sqlite_DR_log["actionTaken"].ToString();
                     rowData[3] = sqlite_DR_log["Time"].ToString();
-                    log_file.WriteLine(rowData[1] + "," + rowData[2] + "," + rowData[3]);
+                    log_file.WriteLine(CsvField(rowData[1]) + "," + CsvField(rowData[2]) + "," + CsvField(rowData[3]));
                 }
                 log_file.Close();
                 if (!sqlite_DR_log.IsClosed)
@@ -679,14 +681,19 @@ namespace AppcGui_new_
             }
         }
 
+        private static string CsvField(string field)
+        {
+            return field.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0 ? field : "\"" + field.Replace("\"", "\"\"") + "\"";
+        }
+
         private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             string temp_con = "Data Source=" + DBDir + "log.db;Version=3;New=False;Compress=True;";
             if (MessageBox.Show("Do you want to clear the logs?", "AppSamvid", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
+                SQLiteConnection tmpCon = new SQLiteConnection(temp_con);
                 try
                 {
-                    SQLiteConnection tmpCon = new SQLiteConnection(temp_con);
                     tmpCon.Open();
                     DbCommand command = tmpCon.CreateCommand();
                     command.CommandText = "DELETE FROM logTable";
@@ -701,8 +708,7 @@ namespace AppcGui_new_
                 {
                     MessageBox.Show("Exception : " + ex.Message, "AppSamvid", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
-                sql_cmd.Dispose();
-                sql_con.Close();
+                tmpCon.Close();
             }
         }
         

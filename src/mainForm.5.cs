@@ -289,6 +289,12 @@ namespace AppcGui_new_
                 parent_pid = sqlite_DR_log["ParentPid"].ToString();
                 ppath_time = sqlite_DR_log["TimeInSec"].ToString();
             }
+            else
+            {
+                sqlite_DR_log.Close();
+                pNotFound = true;
+                return Path;
+            }
             sqlite_DR_log.Close();
 
             sqlite_cmd_log = sqlite_con_log.CreateCommand();
@@ -334,6 +340,7 @@ namespace AppcGui_new_
             }
             else
             {
+                sqlite_DR_log.Close();
                 return false;
             }
             sqlite_DR_log.Close();
@@ -418,7 +425,10 @@ namespace AppcGui_new_
                 while (i < tempList.Count)
                 {
 
-
+                    if (tempList2.Count > 0)
+                    {
+                        tempList2.Clear();
+                    }
                     sqlite_cmd_log = sqlite_con_log.CreateCommand();
                     sqlite_cmd_log.CommandText = "SELECT * FROM Analysis WHERE UPPER(Path) =UPPER(@path) AND TimeInSec <= " + Convert.ToUInt64(tempList[i].SubItems[4].Text) + "";
                     sqlite_cmd_log.Parameters.AddWithValue("@path", tempList[i].SubItems[0].Text);
@@ -483,11 +493,6 @@ namespace AppcGui_new_
 
                         sqlite_datareader.Close();
 
-                        if (tempList2.Count > 0)
-                        {
-                            tempList2.Clear();
-                        }
-
                         pLogAppName = tempList[i].SubItems[2].Text;
                         pLogPpid = tempList[i].SubItems[3].Text;
                         pLogHash = null;
@@ -505,7 +510,6 @@ namespace AppcGui_new_
                         else
                         {
                             sqlite_DR_log.Close();
-                            i++;
                             continue;
                         }
 
@@ -545,7 +549,7 @@ namespace AppcGui_new_
                         {
                             try
                             {
-                                sql_cmd = sql_con.CreateCommand();
+                                sql_cmd = sqlite_con_log.CreateCommand();
                                 sql_cmd.CommandText = "INSERT INTO Updaterlist VALUES (@path)";
                                 sql_cmd.Parameters.AddWithValue("@path", sqlite_DR_log["Path"].ToString());
                                 sql_cmd.ExecuteNonQuery();
@@ -701,18 +705,18 @@ namespace AppcGui_new_
 
                 RegistryKey reg_Path = single.OpenSubKey(Path, true);
                 if (reg_Path != null)
-                    reg_Path.DeleteSubKeyTree(fileExt_String);
+                    reg_Path.DeleteSubKeyTree(fileExt_String, false);
                 RegistryKey reg_Path1 = single.OpenSubKey(Path1, true);
                 if (reg_Path1 != null)
-                    reg_Path1.DeleteSubKeyTree(fileExt_String);
+                    reg_Path1.DeleteSubKeyTree(fileExt_String, false);
 
                 RegistryKey reg_Path2 = single.OpenSubKey(Path2, true);
                 if (reg_Path2 != null)
-                    reg_Path2.DeleteSubKeyTree(fileExt_String);
+                    reg_Path2.DeleteSubKeyTree(fileExt_String, false);
 
                 RegistryKey reg_Path3 = single.OpenSubKey(Path3, true);
                 if (reg_Path3 != null)
-                    reg_Path3.DeleteSubKeyTree(fileExt_String);
+                    reg_Path3.DeleteSubKeyTree(fileExt_String, false);
 
 
 
@@ -773,9 +777,10 @@ namespace AppcGui_new_
 
 
             }
-            catch (NullReferenceException e)
+            catch (Exception e)
             {
                 MessageBox.Show("Exception : " + e.Message, "AppSamvid", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
             }
 
             return true;

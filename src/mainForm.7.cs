@@ -29,6 +29,8 @@ namespace AppcGui_new_
         private string[] rowHash = new string[20];
         private string[] rowDetails = new string[20];
         private bool editVisible;
+        // How long a start or stop of the enforcement service is waited for before it is reported.
+        private static readonly TimeSpan ServiceTimeout = TimeSpan.FromSeconds(30);
 
         [System.Runtime.InteropServices.DllImport("sfc.dll")]
         private static extern bool SfcIsFileProtected(IntPtr RpcHandle, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPWStr)] string ProtFileName);

@@ -202,14 +202,14 @@ namespace AppcGui_new_
 								if (serviceController1.Status.Equals(ServiceControllerStatus.Running))
 								{
 									serviceController1.Stop();
-									serviceController1.WaitForStatus(ServiceControllerStatus.Stopped);
+									serviceController1.WaitForStatus(ServiceControllerStatus.Stopped, ServiceTimeout);
 								}
 								subKey.OpenSubKey("AppcUpdateMode", RegistryKeyPermissionCheck.Default, RegistryRights.SetValue);
 								subKey.SetValue("AppcUpdateMode", 1, RegistryValueKind.DWord);
 								if (serviceController1.Status.Equals(ServiceControllerStatus.Stopped))
 								{
 									serviceController1.Start();
-									serviceController1.WaitForStatus(ServiceControllerStatus.Running);
+									serviceController1.WaitForStatus(ServiceControllerStatus.Running, ServiceTimeout);
 								}
 								if ((Int32)subKey.GetValue("AppcUpdateMode") == 1)
 								{
@@ -281,16 +281,14 @@ namespace AppcGui_new_
 								sql_cmd.ExecuteNonQuery();
 								flag++;
 							}
+							sql_cmd = sql_con.CreateCommand();
+							sql_cmd.CommandText = "DELETE FROM Updates WHERE Path = @path";
+							sql_cmd.Parameters.AddWithValue("@path", path);
+							sql_cmd.ExecuteNonQuery();
 						}
 						catch (Exception)
 						{
 						}
-					}
-					if (flag > 0)
-					{
-						sql_cmd = sql_con.CreateCommand();
-						sql_cmd.CommandText = "DELETE FROM Updates";
-						sql_cmd.ExecuteNonQuery();
 					}
 					sqlite_datareader.Close();
 					sql_con.Close();
@@ -301,7 +299,7 @@ namespace AppcGui_new_
 							if (serviceController1.Status.Equals(ServiceControllerStatus.Running))
 							{
 								serviceController1.Stop();
-								serviceController1.WaitForStatus(ServiceControllerStatus.Stopped);
+								serviceController1.WaitForStatus(ServiceControllerStatus.Stopped, ServiceTimeout);
 							}
 							subKey.SetValue("AppcUpdateMode", 0, RegistryValueKind.DWord);
 							if ((Int32)subKey.GetValue("AppcUpdateMode") == 0 && serviceController1.Status == ServiceControllerStatus.Stopped)

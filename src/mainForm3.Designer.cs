@@ -19,9 +19,9 @@ namespace AppcGui_new_
 			{
 				try
 				{
-					this.focus = this.listView.SelectedItems[0].Index;
 					if (this.listView.SelectedItems.Count > 0)
 					{
+						this.focus = this.listView.SelectedItems[0].Index;
 						this.selectedNoRow = this.listView.SelectedItems.Count;
 						for (int i = 0; i < this.listView.SelectedItems.Count; i++)
 						{
@@ -157,11 +157,11 @@ namespace AppcGui_new_
 			{
 				return;
 			}
+			this.toolStripStatusLabel2.Text = "Files are being analysed, wait for few minutes.";
+			this.groupBox6.Enabled = false;
+			this.groupBox4.Enabled = false;
 			Thread thread = new Thread(delegate ()
 			{
-				this.toolStripStatusLabel2.Text = "Files are being analysed, wait for few minutes.";
-				this.groupBox6.Enabled = false;
-				this.groupBox4.Enabled = false;
 				string str = "Data Source=" + this.ScanList + ";Version=3;New=False;Compress=True;";
 				try
 				{
@@ -225,6 +225,8 @@ namespace AppcGui_new_
 					MessageBox.Show("Exception Reading:" + ex2.Message, "AppSamvid: Analyse All", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					mainForm.analyseOn = 0;
 				}
+				this.Invoke((MethodInvoker)delegate
+				{
 				if (this.radioButton11.Checked)
 				{
 					this.radioButton11_Click(sender, e);
@@ -236,6 +238,7 @@ namespace AppcGui_new_
 				this.toolStripStatusLabel2.Text = "Analysis All Operation Completed.";
 				this.groupBox6.Enabled = true;
 				this.groupBox4.Enabled = true;
+				});
 			});
 			thread.Start();
 		}

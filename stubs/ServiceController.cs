@@ -57,7 +57,7 @@ namespace System.ServiceProcess
             lock (states) { states[name] = ServiceControllerStatus.Stopped; }
         }
 
-        public void WaitForStatus(ServiceControllerStatus desiredStatus)
+        public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)
         {
             if (Status != desiredStatus)
                 throw new TimeoutException("Service " + name + " did not reach " + desiredStatus + ".");

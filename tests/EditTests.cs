@@ -185,6 +185,12 @@ namespace AppcGui.Tests
             var boxes = Answering(() => Get<ToolStripMenuItem>(form, "analyzeToolStripMenuItem").PerformClick());
             Assert.Equal(new[] { "This file cannot be analysed." }, boxes);
             Assert.Equal("Not Available", list.Items[1].SubItems[6].Text);
+
+            // Analyse All scores every listed program on a worker thread, then reloads the list.
+            Sql(db + "appc.db", "UPDATE ScanList SET PEDetect = NULL");
+            Answering(() => Call(form, "button1_Click", form, System.EventArgs.Empty), new[] { "Yes" });
+            WaitFor(() => Status == "Analysis All Operation Completed.");
+            Assert.Equal(score.ToString(), list.Items[0].SubItems[6].Text);
             form.Dispose();
         }
     }

@@ -54,6 +54,8 @@ namespace AppcGui.Tests
             Assert.Empty(Apply(form, "rb_Disable"));
             Assert.Equal(3, RegistryValue("AppcUpdateMode"));
             Assert.Equal("Disabled", Mode(form));
+            // Stopping a service that is not running is reported, not thrown.
+            Assert.StartsWith("Exception : ", Answering(() => mainForm.StopProtection("AppcSrv")).Single());
             form.Dispose();
         }
 
@@ -80,12 +82,15 @@ namespace AppcGui.Tests
             Assert.Equal("Suspended", Mode(form));
             Assert.Equal("Switch to Installation Mode", Get<RadioButton>(form, "rB_update").Text);
             Assert.Equal(new[] { exe }, Query(db + "appc.db", "SELECT Path FROM ScanList WHERE Status = '1'").Select(r => r[0]));
-            Assert.Empty(Query(db + "appc.db", "SELECT * FROM Updates"));
+            // A file that could not be read stays listed for the next time.
+            Assert.Equal(new[] { "/no/such/setup.exe" }, Query(db + "appc.db", "SELECT Path FROM Updates").Select(r => r[0]));
 
             Apply(form, "rB_update", "OK");
+            Sql(db + "appc.db", "INSERT INTO Updates (Path) VALUES ('" + exe + "')");
             Assert.Empty(Apply(form, "rb_Disable"));
             Assert.Equal(0, RegistryValue("AppcUpdateMode"));
             Assert.Equal("Suspended", Mode(form));
+            Assert.Equal(new[] { "/no/such/setup.exe" }, Query(db + "appc.db", "SELECT Path FROM Updates").Select(r => r[0]));
             form.Dispose();
         }
 

@@ -29,6 +29,8 @@ namespace AppcGui.Tests
         {
             Root = Path.Combine(Path.GetTempPath(), "appc-tests-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Root, "registry"));
+            // A worker thread that touches a control throws, as under a debugger on Windows.
+            Control.CheckForIllegalCrossThreadCalls = true;
         }
 
         public static string Source(string file)

@@ -43,7 +43,9 @@ namespace AppcGui.Tests
             Assert.Equal("JRE Not-Installed", Get<Label>(form, "lbl_jre").Text);
             string jre = Java("Java Runtime Environment", "1.8");
             string jdk = Java("Java Development Kit", "11");
-            Assert.Equal(new[] { "Java Setting is configured" }, Answering(() => detect.PerformClick()));
+            // A launcher that is running (held open for reading) is still recorded.
+            using (new FileStream(Path.Combine(jre, "bin", "javaw.exe"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                Assert.Equal(new[] { "Java Setting is configured" }, Answering(() => detect.PerformClick()));
             Assert.Equal("1.8", Get<Label>(form, "lbl_jre").Text);
             Assert.Equal("11", Get<Label>(form, "lbl_jdk").Text);
             Answering(() => detect.PerformClick());
@@ -100,13 +102,19 @@ namespace AppcGui.Tests
             find.PerformClick();
             Assert.Contains("No file(s) found that can be recomended as Potential Updater!", box.Text);
 
+            // first.exe's own parent is not in the log; app.exe has two parents.
             Sql(db + "log.db", "INSERT INTO logTable (appName,actionTaken,Pid,ParentPath,ParentPid,TimeInSec,FoundIn,Hash,State) VALUES "
+                + "('C:\\a\\first.exe','Blocked_Unknown',201,'C:\\gone\\parent.exe',300,1000,'Unknown','hf','0'),"
                 + "('C:\\new\\app.exe','Blocked_Unknown',200,'C:\\setup\\updater.exe',100,1000,'Unknown','ha','0'),"
-                + "('C:\\setup\\updater.exe','Allow',100,'C:\\explorer.exe',10,900,'Allowed_SL','hu','1');"
-                + "INSERT INTO Analysis (Path,ParentPath,ParentPid,TimeInSec) VALUES ('C:\\new\\app.exe','C:\\setup\\updater.exe',100,950)");
-            Sql(db + "appc.db", "INSERT INTO ScanList (Path,Hash,ProtectedBit,Status) VALUES ('C:\\setup\\updater.exe','hu','0','1')");
+                + "('C:\\setup\\updater.exe','Allow',100,'C:\\explorer.exe',10,900,'Allowed_SL','hu','1'),"
+                + "('C:\\setup\\helper.exe','Allow',101,'C:\\explorer.exe',10,900,'Allowed_SL','hh','1');"
+                + "INSERT INTO Analysis (Path,ParentPath,ParentPid,TimeInSec) VALUES ('C:\\a\\first.exe','C:\\setup\\updater.exe',100,950),"
+                + "('C:\\new\\app.exe','C:\\setup\\updater.exe',100,950),('C:\\new\\app.exe','C:\\setup\\helper.exe',101,960)");
+            Sql(db + "appc.db", "INSERT INTO ScanList (Path,Hash,ProtectedBit,Status) VALUES ('C:\\setup\\updater.exe','hu','0','1'),('C:\\setup\\helper.exe','hh','0','1')");
             find.PerformClick();
             Assert.Contains("C:\\setup\\updater.exe --- From ScanList", box.Text);
+            Assert.Contains("C:\\setup\\helper.exe --- From ScanList", box.Text);
+            Assert.Equal(new[] { "C:\\a\\first.exe", "C:\\new\\app.exe" }, Query(db + "log.db", "SELECT Path FROM Updaterlist ORDER BY Path").Select(r => r[0]));
             Assert.Contains("Sucessfully Completed", box.Text);
             Assert.DoesNotContain("No file(s) found", box.Text);
             form.Dispose();
