@@ -129,7 +129,6 @@ namespace AppcGui_new_ {
 
                         string scanpath;
                         int extensionpos;
-                        int UpdateList_no_ofrecords = 0;
                         r_appSrv.OpenSubKey("AppcUpdateMode", Microsoft.Win32.RegistryKeyPermissionCheck.Default, System.Security.AccessControl.RegistryRights.SetValue);
                         SetConnection();
                         sql_con.Open();
@@ -157,8 +156,6 @@ namespace AppcGui_new_ {
                                     sql_cmd.Parameters.AddWithValue("@path", scanpath);
                                     sql_cmd.Parameters.AddWithValue("@hash", sb.ToString());
                                     sql_cmd.ExecuteNonQuery();
-
-                                    UpdateList_no_ofrecords++;
                                 }
                                 sql_cmd = sql_con.CreateCommand();
                                 sql_cmd.CommandText = "DELETE FROM Updates WHERE Path = @path";
@@ -227,7 +224,6 @@ namespace AppcGui_new_ {
                     }
                     string scanpath;
                     int extensionpos;
-                    int UpdateList_no_ofrecords = 0;
                     r_appSrv.OpenSubKey("AppcUpdateMode", Microsoft.Win32.RegistryKeyPermissionCheck.Default, System.Security.AccessControl.RegistryRights.SetValue);
                     SetConnection();
                     sql_con.Open();
@@ -255,8 +251,6 @@ namespace AppcGui_new_ {
                                 sql_cmd.Parameters.AddWithValue("@path", scanpath);
                                 sql_cmd.Parameters.AddWithValue("@hash", sb.ToString());
                                 sql_cmd.ExecuteNonQuery();
-
-                                UpdateList_no_ofrecords++;
                             }
                             sql_cmd = sql_con.CreateCommand();
                             sql_cmd.CommandText = "DELETE FROM Updates WHERE Path = @path";

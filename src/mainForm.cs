@@ -248,7 +248,6 @@ namespace AppcGui_new_
 					}
 					string path;
 					int position;
-					int flag = 0;
 
 					subKey.OpenSubKey("AppcUpdateMode", RegistryKeyPermissionCheck.Default, RegistryRights.SetValue);
 
@@ -279,7 +278,6 @@ namespace AppcGui_new_
 								sql_cmd.Parameters.AddWithValue("@path", path);
 								sql_cmd.Parameters.AddWithValue("@hash", sb.ToString());
 								sql_cmd.ExecuteNonQuery();
-								flag++;
 							}
 							sql_cmd = sql_con.CreateCommand();
 							sql_cmd.CommandText = "DELETE FROM Updates WHERE Path = @path";
